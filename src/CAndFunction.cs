@@ -1,4 +1,4 @@
-namespace LANTAVIA.Libraries.MathParser
+namespace LANTAVIA.Libraries.MathParser.Logic
 {
     /// <summary>&apos;and&apos; function as an expression</summary>
     public class CAndFunction : CMathFunction2

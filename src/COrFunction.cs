@@ -1,4 +1,4 @@
-namespace LANTAVIA.Libraries.MathParser
+namespace LANTAVIA.Libraries.MathParser.Logic
 {
     /// <summary>&apos;or&apos; function an expression</summary>
     public class COrFunction : CMathFunction2
