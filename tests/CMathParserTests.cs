@@ -1,6 +1,8 @@
 using System;
+using System.IO;
 
 using LANTAVIA.Libraries.MathParser;
+using LANTAVIA.Libraries.MathParser.Examples;
 using Xunit;
 
 namespace LANTAVIA.Libraries.MathParser.Tests
@@ -168,6 +170,26 @@ namespace LANTAVIA.Libraries.MathParser.Tests
       Assert.Equal(1, Assert.IsType<CConstFunction>(parser.Parse("\"on\" == \"on\"")).Execute());
       Assert.Equal(1, Assert.IsType<CConstFunction>(parser.Parse("2.5 > 1")).Execute());
       Assert.Equal(1, Run("2 AND X", "X", 1.0));
+    }
+
+    [Fact]
+    public void ExamplePrintsNameAndSeries()
+    {
+      TextWriter console = Console.Out;
+      StringWriter output = new StringWriter();
+      Console.SetOut(output);
+
+      try
+      {
+        Assert.Equal(0, Program.Main(new string[] { "X > 1 AND y", "x=0,2,3", "Y=1,1,0" }));
+        Assert.Equal(1, Program.Main(new string[] { "(X > 1", "X=2" }));
+      }
+      finally
+      {
+        Console.SetOut(console);
+      }
+
+      Assert.Equal("((X > 1) && Y)\n0\n1\n0\n", output.ToString().Replace("\r", ""));
     }
   }
 }
