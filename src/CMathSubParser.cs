@@ -135,27 +135,9 @@ namespace LANTAVIA.Libraries.MathParser
     /// </summary>
     protected bool CheckBrackets(string str, int start)
     {
-      for (int i = start; i < str.Length; i++)
-      {
-        char ch = str[i];
-
-        if (ch == ')')
-        {
-          return false;
-        }
-
-        if (ch == '"' || ch == '[' || ch == '(')
-        {
-          i = FindClose(str, i);
-
-          if (i < 0)
-          {
-            return (ch != '(');
-          }
-        }
-      }
-
-      return true;
+      // One more pair around the text closes at its end exactly when the brackets inside do.
+      string enclosed = "(" + str.Substring(start) + ")";
+      return (FindClose(enclosed, 0) == enclosed.Length - 1);
     }
 
     /// <summary>
