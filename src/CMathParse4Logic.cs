@@ -16,14 +16,14 @@ namespace LANTAVIA.Libraries.MathParser
     #region Private Methods
 
     /// <summary>
-    /// Non-numeric text maps to -1, which IsBoolConstant rejects. Only 0 and 1 count as boolean
-    /// constants.
+    /// Non-numeric text and fractions map to -1, which IsBoolConstant rejects. Only 0 and 1 count
+    /// as boolean constants.
     /// </summary>
     private int BoolConstant(string str)
     {
       double res = NumericConstant(str);
 
-      if (!Double.IsNaN(res))
+      if (!Double.IsNaN(res) && (res == Math.Truncate(res)))
       {
         return (int)res;
       }
