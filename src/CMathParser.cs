@@ -18,9 +18,9 @@ namespace LANTAVIA.Libraries.MathParser
     /// </summary>
     private CMathParser()
     {
-      CMathSubParser mp0 = new CMathParse4Logic(this);
-      CMathSubParser mp1 = new CMathParse4Bitwise(mp0);
-      CMathSubParser mp2 = new CMathParse4Compare(mp1);
+      CMathSubParser logic = new CMathParse4Logic(this);
+      CMathSubParser bitwise = new CMathParse4Bitwise(logic);
+      new CMathParse4Compare(bitwise);
     }
 
     public CMathParser(CMathVariables variables) : 
