@@ -142,32 +142,32 @@ namespace LANTAVIA.Libraries.MathParser
         pstr = exp.Replace(str, CMathVariable.ProtectName(@"${Param}"));
       }
 
-      char tran = ' ';
+      char open = ' ';
       StringBuilder tempSb = new StringBuilder(pstr);
 
-      // Upper-cases everything outside "..." and [...] spans; tran holds the opening character of
+      // Upper-cases everything outside "..." and [...] spans; open holds the opening character of
       // the span currently open, or a space when none is.
       for (int i = 0; i < pstr.Length; i++)
       {
         char ch = pstr[i];
 
-        if (tran == ' ')
+        if (open == ' ')
         {
           if (ch == '"' || ch == '[')
           {
-            tran = ch;
+            open = ch;
           }
         }
         else
         {
           // A '[' span closes only on ']', and a '"' span only on the next '"'.
-          if ((tran == '[') && (ch == ']') || (tran == ch))
+          if ((open == '[') && (ch == ']') || (open == ch))
           {
-            tran = ' ';
+            open = ' ';
           }
         }
 
-        if (tran == ' ')
+        if (open == ' ')
         {
           tempSb[i] = Char.ToUpper(ch);
         }
