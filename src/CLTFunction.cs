@@ -1,6 +1,6 @@
 namespace LANTAVIA.Libraries.MathParser
 {
-    /// <summary>Function &apos;less then&apos; as an expression</summary>
+    /// <summary>Function &apos;less than&apos; as an expression</summary>
     public class CLTFunction : CMathFunction2
     {
         public CLTFunction( CMathFunction f1, CMathFunction f2 ) : base( f1, f2 ) { }

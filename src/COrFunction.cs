@@ -1,6 +1,6 @@
 namespace LANTAVIA.Libraries.MathParser.Logic
 {
-    /// <summary>&apos;or&apos; function an expression</summary>
+    /// <summary>&apos;or&apos; function as an expression</summary>
     public class COrFunction : CMathFunction2
     {
         public COrFunction(CMathFunction f1, CMathFunction f2)
